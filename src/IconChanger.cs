@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds an image and a player-type value; Start is empty.
+/// </summary>
+public class IconChanger : MonoBehaviour {
+
+public Image currentImage;
+public typePlayer currentTypeIcon;
+
+void Start ()
+{
+}	
+
+}
