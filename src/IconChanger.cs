@@ -14,3 +14,4 @@ void Start ()
 }	
 
 }
+public enum typePlayer {Player, Enemy };
