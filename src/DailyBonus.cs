@@ -114,14 +114,14 @@ public class DailyBonus : MonoBehaviour
 
     void UpdateVisual()
     {
-        // Days before the streak position in the seven-day cycle show as active. With bonus 9, 9 %
-        // 7 = 2, so the first two cells light up.
-        for (int i = 0; i < PlayerPrefs.GetInt("bonus") % 7; i++)
+        // Days up to the streak position in the seven-day cycle show as active. With bonus 9,
+        // (9 - 1) % 7 + 1 = 2, so the first two cells light up, and bonus 7 lights all seven.
+        for (int i = 0; i < (PlayerPrefs.GetInt("bonus") - 1) % 7 + 1; i++)
         {
             daysGrid.transform.GetChild(i).GetComponent<Image>().sprite = active;
             daysGrid.transform.GetChild(i).transform.GetChild(3).GetComponent<Image>().color = Color.white;
         }
-        for (int i = PlayerPrefs.GetInt("bonus") % 7; i < 7; i++)
+        for (int i = (PlayerPrefs.GetInt("bonus") - 1) % 7 + 1; i < 7; i++)
         {
             daysGrid.transform.GetChild(i).GetComponent<Image>().sprite = inactive;
             daysGrid.transform.GetChild(i).transform.GetChild(3).GetComponent<Image>().color = new Color32(0, 0, 0, 0);
@@ -169,6 +169,7 @@ public class DailyBonus : MonoBehaviour
                     {
                         int rdg = UnityEngine.Random.Range(0, temp.Count);
                         temp[rdg].isBuy = true;
+                        PlayerPrefs.SetInt("weapon" + GetComponent<WeaponControl>().weapons.IndexOf(temp[rdg]), 1);
                     }
                     GetComponent<WeaponControl>().UpdateWeapons();
                     break;

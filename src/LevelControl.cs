@@ -51,9 +51,9 @@ public class LevelControl : MonoBehaviour {
         {
             level3head.transform.GetChild(i).GetComponent<Image>().color = headOn;
         }
-		// Progress is tested with ==, so an unlock fires only at exactly that count. Stage 2 opens
-		// at 3 wins on stage 1, and stage 3 at 5 wins on stage 2.
-		if (PlayerPrefs.GetInt("progress_level0") == 3)
+		// Progress is tested with >=, so an unlock holds from that count on. Stage 2 opens at 3
+		// wins on stage 1, and stage 3 at 5 wins on stage 2.
+		if (PlayerPrefs.GetInt("progress_level0") >= 3)
 		{
 		PlayerPrefs.SetInt("unlockPers1", 1);
 		ShowOpenNewPersonageAlert(1);
@@ -61,7 +61,7 @@ public class LevelControl : MonoBehaviour {
 		level2.GetComponent<Button>().enabled = true;
 		}
 
-		if (PlayerPrefs.GetInt("progress_level1") == 5)
+		if (PlayerPrefs.GetInt("progress_level1") >= 5)
 		{
 		PlayerPrefs.SetInt("unlockPers2", 1);
 			ShowOpenNewPersonageAlert(2);
@@ -70,7 +70,7 @@ public class LevelControl : MonoBehaviour {
 
 		}
 
-		if (PlayerPrefs.GetInt("progress_level2") == 10)
+		if (PlayerPrefs.GetInt("progress_level2") >= 10)
 		{
 		PlayerPrefs.SetInt("unlockPers3", 1);
 			ShowOpenNewPersonageAlert(3);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a control object; its lifecycle and show or hide methods are empty.
+/// Shows and hides the control object on the show and hide controls events.
 /// </summary>
 public class MyGameManager : MonoBehaviour {
 	
@@ -9,16 +9,22 @@ public class MyGameManager : MonoBehaviour {
 
 	void OnEnable()
 	{
+		MyEventManager.showControlsEvent += ShowControls;
+		MyEventManager.hideControlsEvent += HideControls;
 	}
 	void OnDisable()
 	{
+		MyEventManager.showControlsEvent -= ShowControls;
+		MyEventManager.hideControlsEvent -= HideControls;
 	}
 	
 	void ShowControls()
 	{
+		control.SetActive(true);
 	}
 
 	void HideControls()
 	{
+		control.SetActive(false);
 	}
 }

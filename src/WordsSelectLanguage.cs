@@ -33,8 +33,8 @@ public class WordsSelectLanguage:MonoBehaviour
  private SystemLanguage deviceLanguage;
  const string MULTI = "MULTI";
     /// <summary>
-    /// Persists across scenes and applies the device language at once, before any supported list is
-    /// given; the last instance to wake becomes single.
+    /// Persists across scenes and applies the device language, or SelectLanguage when it is not System,
+    /// at once, before any supported list is given; the last instance to wake becomes single.
     /// </summary>
     private void Awake()
     {
@@ -42,6 +42,10 @@ public class WordsSelectLanguage:MonoBehaviour
         single = this;
         deviceLanguage = Application.systemLanguage;
         deviceLocalization = ConvertToLocalizationFromLanguage(deviceLanguage);
+        if (SelectLanguage != Language.System)
+        {
+            deviceLocalization = ConverToSelectedLocalization(SelectLanguage.ToString());
+        }
         print(deviceLocalization);
         Words.SetLocalization(deviceLocalization);
     }
