@@ -28,9 +28,7 @@ namespace UnityEngine
 
 		public static GameObject Instantiate(GameObject original)
 		{
-			GameObject copy = original.Copy(null);
-			copy.Refresh();
-			return copy;
+			return original.Copy(null);
 		}
 
 		/// <summary>Switches the object's behaviours off; from then on it compares equal to null.</summary>
@@ -112,12 +110,13 @@ namespace UnityEngine
 		internal GameObject Copy(Transform parent)
 		{
 			GameObject copy = new GameObject(name);
-			copy.activeSelf = activeSelf;
+			copy.activeSelf = false;
 			copy.transform.parent = parent;
 			foreach (Component c in components)
 				if (!(c is Transform)) copy.Attach(c.Copy());
 			foreach (Transform child in transform.children)
 				child.gameObject.Copy(copy.transform);
+			copy.SetActive(activeSelf);
 			return copy;
 		}
 
