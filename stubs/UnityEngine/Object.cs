@@ -210,14 +210,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal void Frame(bool starting)
+		internal void StartOnce()
 		{
-			if (!live) return;
-			if (starting)
-			{
-				if (!started) { started = true; Call("Start"); }
-				return;
-			}
+			if (!live || started) return;
+			started = true;
+			Call("Start");
+		}
+
+		internal void StepRoutines()
+		{
 			foreach (IEnumerator routine in routines.ToArray())
 				if (!routine.MoveNext()) routines.Remove(routine);
 		}
@@ -249,8 +250,8 @@ namespace UnityEngine
 			Time.deltaTime = Time.unscaledDeltaTime = Math.Min(now - last, 1f / 3f);
 			last = now;
 			behaviours.RemoveAll(b => b.Gone);
-			foreach (MonoBehaviour b in behaviours.ToArray()) b.Frame(true);
-			foreach (MonoBehaviour b in behaviours.ToArray()) b.Frame(false);
+			foreach (MonoBehaviour b in behaviours.ToArray()) b.StartOnce();
+			foreach (MonoBehaviour b in behaviours.ToArray()) b.StepRoutines();
 		}
 	}
 }
