@@ -35,9 +35,9 @@ public class DailyBonus : MonoBehaviour
         bool isDay = false;
         bool isMonth = false;
         bool isYear = false;
-        // A day difference of 1 is the next calendar day; a difference below -28 means a month
-        // boundary was crossed, for example 1 minus 31 gives -30.
-        if (Int32.Parse(DateTime.Now.ToString("dd")) - PlayerPrefs.GetInt("day") == 1 || (Int32.Parse(DateTime.Now.ToString("dd")) - PlayerPrefs.GetInt("day")) < -28)
+        // The stored day is yesterday's day of the month: a difference of 1, or across a month
+        // boundary the last day of the month before (31 to 1, but not 30 to 1 after a 31-day month).
+        if (PlayerPrefs.GetInt("day") == DateTime.Now.AddDays(-1).Day)
         {
             isDay = true;
         }

@@ -26,8 +26,11 @@ public class InternetChecker : MonoBehaviour
 		{
 				if (instance == null) {
 						instance = this;
+				} else {
+						// The object survives scene loads; a copy from a reloaded scene is removed.
+						Destroy (this.gameObject);
+						return;
 				}
-				// The object survives scene loads; a second copy still runs its own polling loop.
 				DontDestroyOnLoad (this.gameObject);
 				StartCoroutine ("CheckConnectionToMasterServer");
 		}
@@ -48,7 +51,7 @@ public class InternetChecker : MonoBehaviour
 										failed = true;
 										break;
 								}
-								timer += Time.deltaTime;
+								timer += Time.unscaledDeltaTime;
 								yield return null;
 				}
 			
@@ -66,6 +69,7 @@ public class InternetChecker : MonoBehaviour
 						{
 						internetState = true;
 						}
+						www.Dispose();
 						if (internetState) {
 								InternetAvailable();
 						} else {

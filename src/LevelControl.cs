@@ -106,9 +106,9 @@ public class LevelControl : MonoBehaviour {
 
 	public void StartFight(int level)
 	{
-		// Level 0 is always playable; any later level needs more than 9 wins on the level before
-		// it.
-		if ((PlayerPrefs.GetInt("progress_level" + (level-1).ToString()) > 9)|| level == 0)
+		// Level 0 is always playable; a later level needs the wins that unlock its button in
+		// CheckLvlForUnlock: 3 on level 0 for level 1, 5 on level 1 for level 2.
+		if ((PlayerPrefs.GetInt("progress_level" + (level-1).ToString()) >= (level == 1 ? 3 : 5))|| level == 0)
 		{
 
 	currentLvl = level;

@@ -209,7 +209,8 @@ public class JobTests : IDisposable
 		Build();
 		Assert.True(Enabled("Stage2"));
 		Click("PlayButton");
-		Click("Stage1");
+		Click("Stage2");
+		Assert.Same(Get("Stage1Prefab"), UFE.config.selectedStage.prefab);
 		Click("PauseMenuButton");
 		Assert.True(Get("Menu").activeSelf);
 	}
