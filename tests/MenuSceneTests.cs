@@ -10,12 +10,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job of the menu scene, through the scene as the example builds it.</summary>
-public class JobTests : IDisposable
+/// <summary>What the menu scene does, through the scene as the example builds it.</summary>
+public class MenuSceneTests : IDisposable
 {
 	GameObject root;
 
-	public JobTests()
+	public MenuSceneTests()
 	{
 		PlayerPrefs.DeleteAll();
 	}
