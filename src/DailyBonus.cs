@@ -155,21 +155,21 @@ public class DailyBonus : MonoBehaviour
                 // Index 5 gives a random unowned weapon instead of coins. When every weapon is
                 // already owned, nothing is granted, and money is written back unchanged.
                 case 5:
-                    List<Weapon> temp = new List<Weapon>();
+                    List<Weapon> notBought = new List<Weapon>();
                     for (int i = 0; i < GetComponent<WeaponControl>().weapons.Count; i++)
                     {
 
                         if (GetComponent<WeaponControl>().weapons[i].isBuy == false)
                         {
-                            temp.Add(GetComponent<WeaponControl>().weapons[i]);
+                            notBought.Add(GetComponent<WeaponControl>().weapons[i]);
 
                         }
                     }
-                    if (temp.Count > 0)
+                    if (notBought.Count > 0)
                     {
-                        int rdg = UnityEngine.Random.Range(0, temp.Count);
-                        temp[rdg].isBuy = true;
-                        PlayerPrefs.SetInt("weapon" + GetComponent<WeaponControl>().weapons.IndexOf(temp[rdg]), 1);
+                        int randomIndex = UnityEngine.Random.Range(0, notBought.Count);
+                        notBought[randomIndex].isBuy = true;
+                        PlayerPrefs.SetInt("weapon" + GetComponent<WeaponControl>().weapons.IndexOf(notBought[randomIndex]), 1);
                     }
                     GetComponent<WeaponControl>().UpdateWeapons();
                     break;

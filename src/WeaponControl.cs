@@ -146,7 +146,7 @@ public class WeaponControl : MonoBehaviour
 
     void ArmedPersons(Weapon weapon)
     {
-        int num = weapons.IndexOf(weapon);
+        int weaponIndex = weapons.IndexOf(weapon);
         CharacterControl character = GetComponent<CharacterControl>();
         for (int i = 0; i < character.allCharacters.Count; i++)
         {
@@ -155,8 +155,8 @@ public class WeaponControl : MonoBehaviour
             GameObject wp = Instantiate(weapon.pref);
             wp.transform.parent = character.allCharacters[i].prefab.gameObject.GetComponent<Personage>().m_WeaponRoot.transform;
             wp.transform.localScale = Vector3.one;
-            wp.transform.localPosition = positions[num];
-            wp.transform.localRotation = Quaternion.Euler(rotations[num].x, rotations[num].y, rotations[num].z);
+            wp.transform.localPosition = positions[weaponIndex];
+            wp.transform.localRotation = Quaternion.Euler(rotations[weaponIndex].x, rotations[weaponIndex].y, rotations[weaponIndex].z);
             armedWeapon[i] = wp;
             if (character.allCharacters[i].name == "pig")
             {
@@ -169,7 +169,7 @@ public class WeaponControl : MonoBehaviour
             {
                 if (UFE.config.characters[i].moves[0].attackMoves[j].hits.Length > 0)
                 {
-                    UFE.config.characters[i].moves[0].attackMoves[j].hits[0].damageOnHit += weapons[num].statsWeapon;
+                    UFE.config.characters[i].moves[0].attackMoves[j].hits[0].damageOnHit += weapons[weaponIndex].statsWeapon;
                 }
             }
         }
@@ -210,9 +210,9 @@ public class WeaponControl : MonoBehaviour
     /// </summary>
     public void BuySuccess()
     {
-        int m = PlayerPrefs.GetInt("money");
-        m -= currentWeapon.prise;
-        PlayerPrefs.SetInt("money", m);
+        int money = PlayerPrefs.GetInt("money");
+        money -= currentWeapon.prise;
+        PlayerPrefs.SetInt("money", money);
         currentWeapon.isBuy = true;
         GetComponent<StatsControl>().GetMoney();
         // Saved under the list index, which Weapon.UpdateVisual reads back by sibling index.

@@ -46,14 +46,14 @@ public class Words:MonoBehaviour
 		{
 			Generate ();
 		}
-		string[] array=new string[dWords.Count];
+		string[] keys=new string[dWords.Count];
 		int index=0;
 		foreach (string key in dWords.Keys) 
 		{
-			array[index]=key;
+			keys[index]=key;
 			index++;
 		}
-		return array;
+		return keys;
 	}
 	/// <summary>
 	/// Builds the table for loc from Resources/WORDS/&lt;loc&gt;. Rows are split on single quotes:
@@ -69,12 +69,12 @@ public class Words:MonoBehaviour
 		}
 		print ("deviceLocalization "+loc);
 		
-		string text="WORDS/"+loc;
-		TextAsset tes = (TextAsset)Resources.Load(text, typeof(TextAsset));
+		string path="WORDS/"+loc;
+		TextAsset asset = (TextAsset)Resources.Load(path, typeof(TextAsset));
 		// With no file the table stays empty, and every lookup returns ERROR!.
-		if(tes!=null)
+		if(asset!=null)
 		{
-			string[] rows =tes.text.Split('\n');
+			string[] rows =asset.text.Split('\n');
 			char[] sep ={'\''};
 			for (int i =0; i<rows.Length; i++) 
 			{
